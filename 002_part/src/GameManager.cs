@@ -72,11 +72,11 @@ public class GameManager : MonoBehaviour {
 		NOSButton=GameObject.Find("NOS");
 		 TimerStart=false;
 
-		PelderixAdSdk.MelrovikAds.destroyBanners ();
+		GssAdSdk.TenlogixAds.destroyBanners ();
 	}
 	void Start()
 	{
-		PelderixAdSdk.MelrovikAds.destroyBanners ();
+		GssAdSdk.TenlogixAds.destroyBanners ();
 
 	}
 	public string gameState=string.Empty;
@@ -299,10 +299,11 @@ public class GameManager : MonoBehaviour {
 	{
 		print ("Level Success");
 		GameObject.Find("SuccessSound").GetComponent<AudioSource>().Play();
-		// Stores the next scene index as unlocked, but only while the stored value is 16 or less.
+		// Stores the number of the next level as unlocked (level n is scene n+2), but only while the
+		// stored value is 16 or less.
 		if(PlayerPrefs.GetInt("LevelsUnlocked",1)<=16)
 		{
-			PlayerPrefs.SetInt("LevelsUnlocked",Application.loadedLevel+1);
+			PlayerPrefs.SetInt("LevelsUnlocked",Application.loadedLevel-1);
 		}
 		GameObject.Find("UIController").GetComponent<UIController>().isBrake(true);
 		GameObject.Find("Main Camera").transform.gameObject.GetComponent<rotateAroundCamera>().enabled=true;

@@ -8,18 +8,18 @@ using ChartboostSDK;
 public class MainMenu : GSSNetworkHandlerDelegate
 {
 	
-	GameObject blackImage;
-	GameObject Logo;
-	GameObject PlayBtn;
-	GameObject RateBtn;
-	GameObject MoreBtn;
-	GameObject tapText;
+	public GameObject blackImage;
+	public GameObject Logo;
+	public GameObject PlayBtn;
+	public GameObject RateBtn;
+	public GameObject MoreBtn;
+	public GameObject tapText;
 	GameObject Car;
 	
 	
 	GameObject CameraMain;
 	
-	GameObject MoveOBJ;
+	public GameObject MoveOBJ;
 	public GameObject LoadingImg;
 	bool isPlayingStart = false;
 	

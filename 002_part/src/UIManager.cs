@@ -99,9 +99,8 @@ public class UIManager : MonoBehaviour {
 		gameplayUIPanel.SetActive(true);
 		PauseUIPanel.GetComponent<TweenScale>().PlayReverse();
 		
-		// There is no default here, so engine audio resumes only when the Sound key is stored as
-		// 1.
-		if(PlayerPrefs.GetInt("Sound")==1)
+		// Sound defaults to 1, as MainMenu reads it, so engine audio resumes unless it is stored as 0.
+		if(PlayerPrefs.GetInt("Sound",1)==1)
 		{
 			Car.GetComponent<AudioSource>().Play();
 		}
