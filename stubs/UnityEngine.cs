@@ -37,12 +37,15 @@ namespace UnityEngine
 		/// <summary>Clones a GameObject with its children and components (public and private fields copied).</summary>
 		public static Object Instantiate(Object original)
 		{
+			bool loading = Engine.loading;
+			Engine.loading = true;
 			GameObject source = (GameObject)original, copy = new GameObject(source.name, source.transform.GetType());
 			copy.active = source.active;
 			Copy(source.transform, copy.transform);
 			foreach (Component c in source.components.Skip(1)) Copy(c, copy.AddComponent(c.GetType()));
 			foreach (Transform child in source.transform) ((GameObject)Instantiate(child.gameObject)).transform.SetParent(copy.transform);
-			if (!Engine.loading) Engine.AwakeAll();
+			Engine.loading = loading;
+			if (!loading) Engine.AwakeAll();
 			return copy;
 		}
 
@@ -64,9 +67,11 @@ namespace UnityEngine
 		{
 			this.name = name;
 			Type t = components.FirstOrDefault(typeof(Transform).IsAssignableFrom) ?? typeof(Transform);
-			transform = (Transform)AddComponent(t);
-			foreach (Type c in components) if (c != t) AddComponent(c);
+			transform = (Transform)Activator.CreateInstance(t);
+			transform.gameObject = this;
+			this.components.Add(transform);
 			Engine.objects.Add(this);
+			foreach (Type c in components) if (c != t) AddComponent(c);
 		}
 
 		public GameObject gameObject { get { return this; } }
@@ -214,7 +219,7 @@ namespace UnityEngine
 		public static Func<int, string> buildScene;
 		internal static bool loading;
 		internal static int pendingLevel = -1;
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 
 		public static void Reset()
 		{
@@ -248,16 +253,17 @@ namespace UnityEngine
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.BeginFrame();
-			foreach (MonoBehaviour b in Live())
+			MonoBehaviour[] live = Live();
+			foreach (MonoBehaviour b in live)
 				if (!b.started && b.enabled) { b.started = true; Call(b, "Start", new object[0]); }
-			if (Time.timeScale > 0) { Broadcast("FixedUpdate"); Physics.Step(Time.deltaTime); }
-			Broadcast("Update");
-			foreach (MonoBehaviour b in Live()) b.Tick();
-			Broadcast("LateUpdate");
+			if (Time.timeScale > 0) { Broadcast(live, "FixedUpdate"); Physics.Step(Time.deltaTime); }
+			Broadcast(live, "Update");
+			foreach (MonoBehaviour b in live) if (b.gameObject.activeInHierarchy) b.Tick();
+			Broadcast(live, "LateUpdate");
 			GL.vertices.Clear();
 			GUI.labels.Clear();
-			foreach (MonoBehaviour b in Live()) if (b.enabled && b.GetComponent<Camera>() != null) Call(b, "OnPostRender", new object[0]);
-			Broadcast("OnGUI");
+			foreach (MonoBehaviour b in live) if (b.enabled && b.GetComponent<Camera>() != null) Call(b, "OnPostRender", new object[0]);
+			Broadcast(live, "OnGUI");
 			if (pendingLevel >= 0) LoadLevel(pendingLevel);
 		}
 
@@ -274,14 +280,14 @@ namespace UnityEngine
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 		}
 
-		static void Broadcast(string message)
+		static void Broadcast(MonoBehaviour[] live, string message)
 		{
-			foreach (MonoBehaviour b in Live()) if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Call(b, message, new object[0]);
+			foreach (MonoBehaviour b in live) if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Call(b, message, new object[0]);
 		}
 
 		internal static MethodInfo Method(Type type, string name)
 		{
-			string key = type.FullName + "." + name;
+			Tuple<Type, string> key = Tuple.Create(type, name);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && m == null; t = t.BaseType)
