@@ -104,7 +104,6 @@ namespace UnityEngine
 		public Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public string playing;
 		public AnimationState this[string name] { get { AnimationState s; states.TryGetValue(name, out s); return s; } }
-		public bool isPlaying { get { return playing != null; } }
 		public void Play() { Play(states.Keys.First()); }
 		public void Play(string name) { playing = name; }
 	}

@@ -15,13 +15,11 @@ namespace UnityEngine
 	{
 		static int lastId;
 		internal readonly int id = ++lastId;
-		internal bool destroyed;
 		public virtual string name { get; set; }
 
 		public static void Destroy(Object obj)
 		{
-			GameObject go = obj as GameObject;
-			if (go == null) { Component c = (Component)obj; c.destroyed = true; c.gameObject.components.Remove(c); return; }
+			GameObject go = (GameObject)obj;
 			foreach (Transform child in go.transform) Destroy(child.gameObject);
 			go.destroyed = true;
 			go.transform.SetParent(null);
@@ -30,11 +28,10 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-			go.keep = true;
+			((GameObject)obj).keep = true;
 		}
 
-		/// <summary>Clones a GameObject with its children and components (public and private fields copied).</summary>
+		/// <summary>Clones a GameObject with its children and components, copying the scripts' fields but not the engine's state.</summary>
 		public static Object Instantiate(Object original)
 		{
 			bool loading = Engine.loading;
@@ -52,15 +49,16 @@ namespace UnityEngine
 		static void Copy(Component from, Component to)
 		{
 			for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (f.Name != "children" && f.Name != "_parent" && f.Name != "routines" && f.Name != "invokes") f.SetValue(to, f.GetValue(from));
+				if (t != typeof(MonoBehaviour))
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (f.Name != "children" && f.Name != "_parent") f.SetValue(to, f.GetValue(from));
 		}
 	}
 
 	public class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool active = true, keep;
+		internal bool active = true, keep, destroyed;
 		public Transform transform;
 
 		public GameObject(string name, params Type[] components)
@@ -121,8 +119,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public void SendMessage(string method, object value = null) { gameObject.SendMessage(method, value); }
 	}
 
 	public class Behaviour : Component
@@ -282,7 +278,7 @@ namespace UnityEngine
 
 		static void Broadcast(MonoBehaviour[] live, string message)
 		{
-			foreach (MonoBehaviour b in live) if (b.enabled && b.gameObject.activeInHierarchy && !b.destroyed) Call(b, message, new object[0]);
+			foreach (MonoBehaviour b in live) if (b.enabled && b.gameObject.activeInHierarchy) Call(b, message, new object[0]);
 		}
 
 		internal static MethodInfo Method(Type type, string name)
@@ -299,7 +295,7 @@ namespace UnityEngine
 		internal static bool Call(Component c, string message, object[] args)
 		{
 			MethodInfo m = Method(c.GetType(), message);
-			if (m == null || c.destroyed) return false;
+			if (m == null || c.gameObject.destroyed) return false;
 			ParameterInfo[] ps = m.GetParameters();
 			if (ps.Length != args.Length) return ps.Length == 0 ? Call(c, message, new object[0]) : false;
 			object[] values = args.Select((a, i) => a is IConvertible && !(a is string) ? Convert.ChangeType(a, ps[i].ParameterType) : a).ToArray();

@@ -121,7 +121,7 @@ public class JobTests
 			Play.Press("UIController", "ReverseButton");
 			Play.Wait(2.5f);
 			Assert.True(Play.Get<UIController>("UIController").isBraking);
-			Assert.False(dump.isPlaying);
+			Assert.Null(dump.playing);
 			Play.Wait(2);
 			Assert.Equal("Up", dump.playing);
 			Assert.False(Play.Get<ParticleEmitter>("WaterFall").emit);
