@@ -39,7 +39,7 @@ public static class Scenes
 		return Make(name, parent, 0, 0, 0, typeof(RectTransform), typeof(Button));
 	}
 
-	static T Tween<T>(GameObject go, Vector3 from, Vector3 to, bool playing = false, GameObject receiver = null, string call = null) where T : UITweener
+	static void Tween<T>(GameObject go, Vector3 from, Vector3 to, bool playing = false, GameObject receiver = null, string call = null) where T : UITweener
 	{
 		T tween = go.AddComponent<T>();
 		if (tween is TweenPosition) { (tween as TweenPosition).from = from; (tween as TweenPosition).to = to; }
@@ -47,15 +47,13 @@ public static class Scenes
 		tween.enabled = playing;
 		tween.eventReceiver = receiver;
 		tween.callWhenFinished = call;
-		return tween;
 	}
 
-	static Animation Clips(GameObject go, params object[] namesAndLengths)
+	static void Clips(GameObject go, params object[] namesAndLengths)
 	{
 		Animation animation = go.AddComponent<Animation>();
 		for (int i = 0; i < namesAndLengths.Length; i += 2)
 			animation.states[(string)namesAndLengths[i]] = new AnimationState { length = Convert.ToSingle(namesAndLengths[i + 1]) };
-		return animation;
 	}
 
 	/// <summary>The camera glides in (then StartScene), the logo slides in (then MoveEnd), a tap slides the buttons in.</summary>
