@@ -161,7 +161,7 @@ public class JobTests
 	[Fact]
 	public void KeysSetTheLineAndSpaceClearsTheLines()
 	{
-		Play.Scene(4);
+		Play.Level(4);
 		OnScreenDrawing drawing = Play.Get<OnScreenDrawing>("Main Camera");
 		Input.Press("1");
 		Engine.Frame();
@@ -172,6 +172,7 @@ public class JobTests
 		Input.Press("q");
 		Engine.Frame();
 		Assert.Equal(112f / 255, drawing.lineColor.g, 5);
+		Assert.Equal(1, drawing.lineColor.a);
 		Input.Press("D");
 		Engine.Frame();
 		Assert.Equal(0, drawing.lineColor.g);
@@ -179,5 +180,11 @@ public class JobTests
 		Input.Press("Space");
 		Engine.Frame();
 		Assert.Empty(GL.vertices);
+
+		// Driving off, each frame's line runs from the last position to the new one.
+		Play.Press("UIController", "SteerRight", GameObject.Find("BtnRight"));
+		Play.Press("UIManager", "Accelerate");
+		for (int i = 0; i < 30; i++) Engine.Frame();
+		Assert.True(GL.vertices.Count > 50);
 	}
 }

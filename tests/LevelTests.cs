@@ -119,14 +119,16 @@ public class LevelTests
 		Assert.Equal(shown, Play.Find("RateDialogue").activeSelf);
 	}
 
-	[Fact]
-	public void SuccessUnlocksTheNextLevelOrbitsTheCameraAndShowsThePassPanelLater()
+	[Theory]
+	[InlineData(2, 3)]
+	[InlineData(5, 5)]
+	public void SuccessUnlocksTheNextLevelOrbitsTheCameraAndShowsThePassPanelLater(int unlocked, int unlockedAfter)
 	{
-		Play.Level(4, () => PlayerPrefs.SetInt("LevelsUnlocked", 2));
+		Play.Level(4, () => PlayerPrefs.SetInt("LevelsUnlocked", unlocked));
 		Play.Press("GameManager", "CheckEnd");
 		Assert.True(Play.Get<AudioSource>("SuccessSound").isPlaying);
 		Assert.True(Play.Get<AudioSource>("LevelComp").isPlaying);
-		Assert.Equal(3, PlayerPrefs.GetInt("LevelsUnlocked"));
+		Assert.Equal(unlockedAfter, PlayerPrefs.GetInt("LevelsUnlocked"));
 		Assert.True(Play.Get<UIController>("UIController").isBraking);
 		Assert.True(Play.Get<rotateAroundCamera>("Main Camera").enabled);
 		Assert.False(Play.Find("GameplayUI").activeSelf);

@@ -26,12 +26,11 @@ public class OnScreenDrawing : MonoBehaviour
 	void Start () 
 	{
 		lines = new List<Line>();
-		
+		prevPos = new Vector2(vehcle.transform.position.x, vehcle.transform.position.y);
 	}
 
 	void Update () 
 	{
-        prevPos = new Vector2(vehcle.transform.position.x, vehcle.transform.position.y);
 
         currLine = new Line(lineColor, lineSize, prevPos);
         lines.Add(currLine);
@@ -61,12 +60,12 @@ public class OnScreenDrawing : MonoBehaviour
 		else if (Input.GetKeyDown("1")){ lineSize = 1; }
 		else if (Input.GetKeyDown("2")){ lineSize = 5; }
 		else if (Input.GetKeyDown("3")){ lineSize = 15; }
-        else if (Input.GetKeyDown(KeyCode.Q)) { lineColor = new Color(9, 112, 84) / 255; }
-        else if (Input.GetKeyDown(KeyCode.W)) { lineColor = new Color(255, 222, 0) / 255; }
-        else if (Input.GetKeyDown(KeyCode.E)) { lineColor = new Color(101, 153, 255) / 255; }
-        else if (Input.GetKeyDown(KeyCode.A)) { lineColor = new Color(255, 153, 0) / 255; }
-        else if (Input.GetKeyDown(KeyCode.S)) { lineColor = new Color(210, 67, 60) / 255; }
-        else if (Input.GetKeyDown(KeyCode.D)) { lineColor = new Color(0, 0, 0) / 255; }
+        else if (Input.GetKeyDown(KeyCode.Q)) { lineColor = new Color(9, 112, 84, 255) / 255; }
+        else if (Input.GetKeyDown(KeyCode.W)) { lineColor = new Color(255, 222, 0, 255) / 255; }
+        else if (Input.GetKeyDown(KeyCode.E)) { lineColor = new Color(101, 153, 255, 255) / 255; }
+        else if (Input.GetKeyDown(KeyCode.A)) { lineColor = new Color(255, 153, 0, 255) / 255; }
+        else if (Input.GetKeyDown(KeyCode.S)) { lineColor = new Color(210, 67, 60, 255) / 255; }
+        else if (Input.GetKeyDown(KeyCode.D)) { lineColor = new Color(0, 0, 0, 255) / 255; }
 
     }
 	

@@ -36,7 +36,7 @@ public class enableGrass : MonoBehaviour {
             isEnter = true;
             // Completes once the reveal count exceeds the total minus 300. With 1000 tiles, the
             // 701st reveal ends the level.
-            if (creatingPrefab.localSpriteCount > creatingPrefab.Prefabcount-300)
+            if (creatingPrefab.localSpriteCount > creatingPrefab.Prefabcount-300 && !GameObject.Find("createGroundImages").GetComponent<creatingPrefab>().isLevelCompleted)
             {
                 GameObject.Find("WaterFall").GetComponent<ParticleEmitter>().emit = false;
                 GameObject.Find("WaterFallSnow").GetComponent<ParticleEmitter>().emit = false;

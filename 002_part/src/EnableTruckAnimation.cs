@@ -77,6 +77,7 @@ public class EnableTruckAnimation : MonoBehaviour {
 		// Repeated entries reach here again; this flag lets CheckEnd run at most once.
 		if(isLevelComp==true)
 		{
+			GameObject.Find("WaterFall").GetComponent<ParticleEmitter>().emit = false;
 			return;
 		}
 		GameObject.Find("WaterFall").GetComponent<ParticleEmitter>().emit = false;

@@ -222,6 +222,7 @@ public class GameManager : MonoBehaviour {
 			else
 			{
 				current_time=0f;
+				levelCompCalled=false;
 				GameObject.Find("Parking").gameObject.SetActive(false);
 			}
 		}
@@ -243,10 +244,10 @@ public class GameManager : MonoBehaviour {
 	{
 		LapTimeCheck=false;
 		print ("SECONDS"+float.Parse(sec));
-		// min and sec are the strings FixedUpdate last displayed, and each is compared on its own.
+		// min and sec are the strings FixedUpdate last displayed; the seconds count only when the minutes are equal.
 		if(float.Parse(min)<=reqMin)
 		{
-			if(float.Parse(sec)<=reqSec)
+			if(float.Parse(min)<reqMin || float.Parse(sec)<=reqSec)
 			{
 				print ("CHECKINSIDE");
 				LapTimePassed=true;
@@ -300,8 +301,8 @@ public class GameManager : MonoBehaviour {
 		print ("Level Success");
 		GameObject.Find("SuccessSound").GetComponent<AudioSource>().Play();
 		// Stores the number of the next level as unlocked (level n is scene n+2), but only while the
-		// stored value is 16 or less.
-		if(PlayerPrefs.GetInt("LevelsUnlocked",1)<=16)
+		// stored value is 16 or less, and never lowers it.
+		if(PlayerPrefs.GetInt("LevelsUnlocked",1)<=16 && PlayerPrefs.GetInt("LevelsUnlocked",1)<Application.loadedLevel-1)
 		{
 			PlayerPrefs.SetInt("LevelsUnlocked",Application.loadedLevel-1);
 		}
