@@ -74,13 +74,12 @@ public class EnableTruckAnimation : MonoBehaviour {
 	}
 	
 	void DisableParticle(){
+		GameObject.Find("WaterFall").GetComponent<ParticleEmitter>().emit = false;
 		// Repeated entries reach here again; this flag lets CheckEnd run at most once.
 		if(isLevelComp==true)
 		{
-			GameObject.Find("WaterFall").GetComponent<ParticleEmitter>().emit = false;
 			return;
 		}
-		GameObject.Find("WaterFall").GetComponent<ParticleEmitter>().emit = false;
 		GameObject.Find ("GameManager").GetComponent<GameManager> ().CheckEnd();
 		isLevelComp=true;
 	}
