@@ -72,7 +72,6 @@ namespace UnityEngine
 			foreach (Type c in components) if (c != t) AddComponent(c);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }

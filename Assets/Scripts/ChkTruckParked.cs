@@ -48,10 +48,9 @@ public class ChkTruckParked : MonoBehaviour {
 
 				
 				if(parkingImage.activeSelf) {
-					MonoBehaviour[] _cameraScripts = localCamera.GetComponents<MonoBehaviour>();
 					// Only the first MonoBehaviour on the camera is disabled, so component order
 					// decides which script stops.
-					_cameraScripts[0].enabled = false;
+					localCamera.GetComponents<MonoBehaviour>()[0].enabled = false;
 					GameObject.Find("Bus1").transform.position = GameObject.Find("ExcavatorPosition").transform.position;
 					GameObject.Find("Bus1").transform.localEulerAngles = 
 						new Vector3(GameObject.Find("Bus1").transform.localEulerAngles.x, 1800, GameObject.Find("Bus1").transform.localEulerAngles.z);

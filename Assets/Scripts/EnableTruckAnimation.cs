@@ -22,8 +22,8 @@ public class EnableTruckAnimation : MonoBehaviour {
 			sandInTruck =GameObject.Find("mudInTruck");
 			// Keep the pile's authored scale as the grow target, then hide the pile until pouring
 			// starts.
-			initialScale = GameObject.Find("groundSandPosition").transform.GetChild(0).transform.localScale;
-			GameObject.Find("groundSandPosition").transform.GetChild(0).transform.localScale = Vector3.zero;
+			initialScale = GameObject.Find("groundSandPosition").transform.GetChild(0).localScale;
+			GameObject.Find("groundSandPosition").transform.GetChild(0).localScale = Vector3.zero;
 		}
 		
 		void Update()
@@ -35,7 +35,7 @@ public class EnableTruckAnimation : MonoBehaviour {
 				sandInTruck.transform.localScale = Vector3.Lerp(sandInTruck.transform.localScale,Vector3.zero,Time.deltaTime*speed);
 			}
 			if(groundSandScale==true){
-				GameObject.Find("groundSandPosition").transform.GetChild(0).transform.localScale = Vector3.Lerp(GameObject.Find("groundSandPosition").transform.GetChild(0).transform.localScale,initialScale,Time.deltaTime*speed);
+				GameObject.Find("groundSandPosition").transform.GetChild(0).localScale = Vector3.Lerp(GameObject.Find("groundSandPosition").transform.GetChild(0).localScale,initialScale,Time.deltaTime*speed);
 			}	
 		}
 		

@@ -172,9 +172,6 @@ public class GameManager : MonoBehaviour {
 			// rounded.
 			float minutes=Mathf.Floor(levelTime/60);
 			float seconds=Mathf.RoundToInt(levelTime%60);
-			float Dec=levelTime*10;
-			
-			Dec=Dec%10;
 			if(minutes<10)
 			{
 				min="0"+minutes.ToString();
@@ -223,7 +220,7 @@ public class GameManager : MonoBehaviour {
 			{
 				current_time=0f;
 				levelCompCalled=false;
-				GameObject.Find("Parking").gameObject.SetActive(false);
+				GameObject.Find("Parking").SetActive(false);
 			}
 		}
 		}
@@ -282,7 +279,7 @@ public class GameManager : MonoBehaviour {
 			GameObject.Find("Dump").animation["Up"].time = GameObject.Find("Dump").animation["Up"].length;
 			GameObject.Find("Dump").animation.Play("Up");
 			GameObject.Find("DumpTruckAnimation").GetComponent<EnableTruckAnimation>().TarParticle.SetActive(false);
-			GameObject.Find("Sand").transform.gameObject.SetActive(false);
+			GameObject.Find("Sand").SetActive(false);
 		}
 	}
 	/// <summary>
@@ -307,7 +304,7 @@ public class GameManager : MonoBehaviour {
 			PlayerPrefs.SetInt("LevelsUnlocked",Application.loadedLevel-1);
 		}
 		GameObject.Find("UIController").GetComponent<UIController>().isBrake(true);
-		GameObject.Find("Main Camera").transform.gameObject.GetComponent<rotateAroundCamera>().enabled=true;
+		GameObject.Find("Main Camera").GetComponent<rotateAroundCamera>().enabled=true;
 		
 		GameObject.Find("UIManager").GetComponent<UIManager>().DisableGamePlayUI();
 		if(! isLevelCompleted)

@@ -21,7 +21,7 @@ public class barrierAnimation : MonoBehaviour
     {
         vehicle = GameObject.Find("Bus1");
 
-        barrierLeft = transform.GetChild(1).transform.gameObject;
+        barrierLeft = transform.GetChild(1).gameObject;
 
         barrierRotation = new Vector3(1, barrierLeft.transform.eulerAngles.y, 90);
 
