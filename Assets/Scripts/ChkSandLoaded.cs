@@ -16,14 +16,14 @@ public class ChkSandLoaded : MonoBehaviour {
 	bool levelCompCalled = false;
 	float curr_time;
 	Vector3 newScale;
-	Vector3 orignalScale;
+	Vector3 originalScale;
 	void Start() {
 		EndArm = GameObject.Find("EndArmParent");
 		lastVal = EndArm.transform.localEulerAngles.z;
 		currentVal = EndArm.transform.localEulerAngles.z;
 		// Two thirds of this object's start scale, e.g. 3 becomes 2.
 		newScale = new Vector3(transform.localScale.x/1.5f,transform.localScale.y/1.5f,transform.localScale.z/1.5f);
-		orignalScale = SandnInTruck.transform.localScale;
+		originalScale = SandnInTruck.transform.localScale;
 		SandnInTruck.transform.localScale = Vector3.zero;
 	}
 
@@ -37,7 +37,7 @@ public class ChkSandLoaded : MonoBehaviour {
 			// Each frame closes about deltaTime of the gap, e.g. 1/60 at 60 fps, toward double the
 			// scale saved in Start.
 			SandnInTruck.transform.localScale = Vector3.Lerp(
-				SandnInTruck.transform.localScale, orignalScale*2, Time.deltaTime);
+				SandnInTruck.transform.localScale, originalScale*2, Time.deltaTime);
 			sandInArm.transform.localScale = Vector3.Lerp(sandInArm.transform.localScale, 
 				Vector3.zero, Time.deltaTime);
 			

@@ -10,7 +10,7 @@ public class EnableTruckAnimation : MonoBehaviour {
 		private bool isPlayed = false;
 		private bool shouldScale=false;
 		Vector3 finalAngle;
-		Vector3 orignalAngle;
+		Vector3 originalAngle;
 		Vector3 initialScale;
 		private bool groundSandScale=false;
 		private bool isLevelComp = false;

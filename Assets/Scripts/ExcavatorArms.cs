@@ -7,11 +7,11 @@ public class ExcavatorArms : MonoBehaviour {
 	public GameObject EndArm;
 	private float lastVal;
 	Vector3 valueLongArm;
-	float ValDownPress = 0;
+	float ValBody = 0;
 	float ValLongArm = 0;
 	float ValShortArm = 0;
 	float ValEndArm = 0;
-	bool isPressed = false;
+	bool isIdle = false;
 	
 	
 	
@@ -26,32 +26,32 @@ public class ExcavatorArms : MonoBehaviour {
 	/// </summary>
 	public void LeftBtnLeft()
 	{
-		isPressed = false;
-		ValDownPress--;
+		isIdle = false;
+		ValBody--;
 	}
 	
 	public void LeftBtnRight()
 	{
-		isPressed = false;
-		ValDownPress++;
+		isIdle = false;
+		ValBody++;
 	}
 	
 	public void LeftBtnUp()
 	{
-		isPressed = false;
+		isIdle = false;
 		ValLongArm--;
 	}
 	
 	public void LeftBtnDown()
 	{
-		isPressed = false;
+		isIdle = false;
 		ValLongArm++;
 	}
 	
 	public void Btnidle()
 	{
-		isPressed = true;
-		ValDownPress = 0;
+		isIdle = true;
+		ValBody = 0;
 		ValLongArm = 0;
 		ValShortArm = 0;
 		ValEndArm = 0;
@@ -59,25 +59,25 @@ public class ExcavatorArms : MonoBehaviour {
 	
 	public void RightBtnLeft()
 	{
-		isPressed = false;
+		isIdle = false;
 		ValEndArm--;
 	}
 	
 	public void RightBtnRight()
 	{
-		isPressed = false;
+		isIdle = false;
 		ValEndArm++;
 	}
 	
 	public void RightBtnUp()
 	{
-		isPressed = false;
+		isIdle = false;
 		ValShortArm++;
 	}
 	
 	public void RightBtnDown()
 	{
-		isPressed = false;
+		isIdle = false;
 		ValShortArm--;
 	}
 	
@@ -85,10 +85,10 @@ public class ExcavatorArms : MonoBehaviour {
 	{
 		// The body turns about Y without limit. The arm joints stay within these ranges: long arm
 		// x 10–40, short arm z 20–60, end arm z 10–90.
-		if(isPressed==false)
+		if(isIdle==false)
 		{
 			ExcavatorBody.transform.eulerAngles = new Vector3(ExcavatorBody.transform.eulerAngles.x,
-				                                                ExcavatorBody.transform.eulerAngles.y+ValDownPress,
+				                                                ExcavatorBody.transform.eulerAngles.y+ValBody,
 				                                                ExcavatorBody.transform.eulerAngles.z);
 			if(ValLongArm>0)
 			{

@@ -11,10 +11,10 @@ public class LevelSelection : MonoBehaviour {
 	
 	AudioSource btnTap;
 	
-	Vector3 orignalScale ;
+	Vector3 originalScale ;
 	// Use this for initialization
 	void Start () {
-		orignalScale = GameObject.Find("BackToMM").transform.localScale;
+		originalScale = GameObject.Find("BackToMM").transform.localScale;
 
 		btnTap=GameObject.Find("BtnTapSound").GetComponent<AudioSource>();
 		
@@ -101,6 +101,6 @@ public class LevelSelection : MonoBehaviour {
 	}
 	public void PointerUp (Object sender)
 	{
-		GameObject.Find (sender.name).transform.localScale = orignalScale;
+		GameObject.Find (sender.name).transform.localScale = originalScale;
 	}
 }

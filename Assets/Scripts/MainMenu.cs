@@ -26,7 +26,7 @@ public class MainMenu : GSSNetworkHandlerDelegate
 	public AudioSource btnTap;
 	
 	
-	Vector3 orignalScale ;
+	Vector3 originalScale ;
 	
 	// Use this for initialization
 	void Start()
@@ -49,7 +49,7 @@ public class MainMenu : GSSNetworkHandlerDelegate
 		// and does not restart it.
 		DontDestroyOnLoad (GameObject.Find ("BgSound"));
 		
-		orignalScale = GameObject.Find ("Play").transform.localScale;
+		originalScale = GameObject.Find ("Play").transform.localScale;
 		
 		
 		AlternateAdCall.CallInterstitialAd("MainMenu");
@@ -125,7 +125,7 @@ public class MainMenu : GSSNetworkHandlerDelegate
 	}
 	public void PointerUp (Object sender)
 	{
-		GameObject.Find (sender.name).transform.localScale = orignalScale;
+		GameObject.Find (sender.name).transform.localScale = originalScale;
 	}
 	
 	public void RateBtnPressed()

@@ -19,7 +19,7 @@ public class UIController : MonoBehaviour {
 		public float offsetx;
 		public Material material;
 
-	private Vector3 orignalScale;
+	private Vector3 originalScale;
 
 	// Use this for initialization
 	void Start () {
@@ -31,7 +31,7 @@ public class UIController : MonoBehaviour {
 	{
 		// Read from BtnRight only, so SteerIdle gives the left button the same size. Until this
 		// runs, the restored scale is zero.
-		orignalScale = GameObject.Find("BtnRight").transform.localScale;
+		originalScale = GameObject.Find("BtnRight").transform.localScale;
 	}
 	
 	// Update is called once per frame
@@ -90,7 +90,7 @@ public class UIController : MonoBehaviour {
 	public void SteerIdle(Object sender)
 	{
 		SteerValue = 0;
-		GameObject.Find(sender.name).transform.localScale = orignalScale;
+		GameObject.Find(sender.name).transform.localScale = originalScale;
 	}	
 	
 	//Gear---------------------------------------------

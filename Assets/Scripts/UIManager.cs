@@ -23,7 +23,7 @@ public class UIManager : MonoBehaviour {
 
 	public GameObject excavatorBtns;
 	
-	Vector3 orignalScale ;
+	Vector3 originalScale ;
 	
 	AudioSource btnTap;
 
@@ -210,7 +210,7 @@ public class UIManager : MonoBehaviour {
 		gameplayUIPanel.SetActive(true);
 		// PointerUp restores to this scale, so it has to be captured before any button is
 		// released.
-		orignalScale = GameObject.Find("PauseBtn").transform.localScale;
+		originalScale = GameObject.Find("PauseBtn").transform.localScale;
 		GameObject.Find("UIController").GetComponent<UIController>().GetBtnScale();
 	}
 
@@ -223,7 +223,7 @@ public class UIManager : MonoBehaviour {
 	}
 	public void PointerUp (Object sender)
 	{
-		GameObject.Find (sender.name).transform.localScale = orignalScale;
+		GameObject.Find (sender.name).transform.localScale = originalScale;
 	}
 	void ChangeScene()
 	{

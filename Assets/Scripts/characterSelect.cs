@@ -15,13 +15,13 @@ public class characterSelect : MonoBehaviour {
     public GameObject btnLeft;
     public GameObject BtnRight;
 
-    Vector3 orignalScale;
+    Vector3 originalScale;
     AudioSource btnTap;
     bool isPlayed;
 	// Use this for initialization
 	void Start ()
     {
-        orignalScale = GameObject.Find("Select").transform.localScale;
+        originalScale = GameObject.Find("Select").transform.localScale;
         // The screen opens on the woman, so the right button starts hidden. After this, exactly
         // one of isLeft and isRight is true.
         isRight = true;
@@ -131,7 +131,7 @@ public class characterSelect : MonoBehaviour {
     {
         // Restores the scale read from "Select", so every button using this should share that
         // scale.
-        GameObject.Find(sender.name).transform.localScale = orignalScale;
+        GameObject.Find(sender.name).transform.localScale = originalScale;
     }
 
 }

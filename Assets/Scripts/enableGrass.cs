@@ -6,12 +6,12 @@ using UnityEngine;
 public class enableGrass : MonoBehaviour {
 
 
-    Transform vehilce;
+    Transform vehicle;
     bool isEnter;
     void Start()
     {
         transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
-        vehilce = GameObject.Find("Bus1").transform;
+        vehicle = GameObject.Find("Bus1").transform;
     }
 
     void Update()
@@ -22,7 +22,7 @@ public class enableGrass : MonoBehaviour {
    
     void OnTriggerEnter(Collider collider)
     {
-        vehilce = GameObject.Find("Bus1").transform;
+        vehicle = GameObject.Find("Bus1").transform;
         print("asd" + collider.name);
         if (collider.name == "sampleCollider")
         {
