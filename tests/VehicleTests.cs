@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class VehicleTests
 {
 	[Fact]
 	public void PloughingRevealsTilesOnceAndEndsPastTheTotalLess300()
